@@ -13,6 +13,9 @@ namespace Sf_Wasm6.Pages
     [Route("/Kanban")]
     public class KanbanPage : ComponentBase
     {
+        [Inject]
+        IConfiguration Configuration { get; set; }
+
         /// <summary>
         /// Built anew on every read, so each render passes a fresh query asking for the related
         /// Customer and Employee records and only the first 10 orders.
@@ -65,7 +68,7 @@ namespace Sf_Wasm6.Pages
             builder.AddAttribute(4, "ChildContent", (RenderFragment)(content =>
             {
                 content.OpenComponent<SfDataManager>(5);
-                content.AddAttribute(6, "Url", "https://services.odata.org/V4/Northwind/Northwind.svc/Orders");
+                content.AddAttribute(6, "Url", Configuration["NorthwindUrl"] + "/Orders");
                 content.AddAttribute(7, "Adaptor", Adaptors.ODataV4Adaptor);
                 content.CloseComponent();
 

@@ -11,6 +11,9 @@ namespace Sf_Wasm6.Pages
     [Route("/multiselect")]
     public class MultiSelectOdataPage : ComponentBase
     {
+        [Inject]
+        IConfiguration Configuration { get; set; }
+
         private MultiSelectOdataPage.CustomersAndSuppliers[] _selectedItems { get; set; }
         /// <summary>
         /// Each request to the OData service asks for at most 20 rows sorted by City; with
@@ -45,9 +48,8 @@ namespace Sf_Wasm6.Pages
             builder.AddAttribute(13, "ChildContent", (RenderFragment)(content =>
             {
                 content.OpenComponent<SfDataManager>(14);
-                // Rows come from the public Northwind sample service, so the list needs network
-                // access.
-                content.AddAttribute(15, "Url", "https://services.odata.org/V4/Northwind/Northwind.svc/Customer_and_Suppliers_by_Cities/");
+                // Rows come from the Northwind service at the NorthwindUrl setting.
+                content.AddAttribute(15, "Url", Configuration["NorthwindUrl"] + "/Customer_and_Suppliers_by_Cities/");
                 content.AddAttribute(16, "Adaptor", Adaptors.ODataV4Adaptor);
                 content.CloseComponent();
 
