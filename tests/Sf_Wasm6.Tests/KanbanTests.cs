@@ -15,7 +15,7 @@ public class KanbanTests : PageTest
         cut.WaitForAssertion(() =>
         {
             Assert.Equal(new[] { "UK", "USA" }, cut.FindAll("tr:first-child th").Select(th => th.FirstChild.TextContent.Trim()));
-            Assert.Equal(new[] { "France", "Belgium", "Brazil", "Germany" }, cut.FindAll("th[colspan]").Select(th => th.TextContent));
+            Assert.Equal(new[] { "France", "Belgium", "Brazil", "Germany", "Switzerland", "Venezuela" }, cut.FindAll("th[colspan]").Select(th => th.TextContent));
         }, TimeSpan.FromSeconds(10));
         var franceUk = cut.FindAll("th[colspan]")[0].ParentElement.NextElementSibling.Children[0];
         Assert.Equal("Reims59 rue de l'Abbaye", franceUk.TextContent);
@@ -25,10 +25,14 @@ public class KanbanTests : PageTest
     }
 
     [Fact]
-    public void SortingLeavesAnEmptyLaneListAsItIs()
+    public void SortingKeepsEveryLaneOfAShortOrEmptyList()
     {
         var args = new SwimlaneSortEventArgs { SwimlaneRows = new() };
         new KanbanPage().OnSorting(args);
         Assert.Empty(args.SwimlaneRows);
+
+        args.SwimlaneRows = new() { new() { KeyField = "Belgium" }, new() { KeyField = "Brazil" } };
+        new KanbanPage().OnSorting(args);
+        Assert.Equal(new[] { "Belgium", "Brazil" }, args.SwimlaneRows.Select(r => r.KeyField));
     }
 }

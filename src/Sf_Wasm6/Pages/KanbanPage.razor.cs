@@ -117,9 +117,8 @@ namespace Sf_Wasm6.Pages
         }
 
         /// <summary>
-        /// Reorders the lanes to a fixed sequence: the lane at index 2 goes first, then 0, 1 and 3.
-        /// This needs at least four lanes; fewer throws an index error, and any lane past the
-        /// fourth is dropped.
+        /// Reorders the lanes to a fixed sequence: the lane at index 2 goes first, then 0, 1 and 3,
+        /// skipping those that are not there; any lane past the fourth follows in its own order.
         /// </summary>
         public void OnSorting(SwimlaneSortEventArgs args)
         {
@@ -127,7 +126,7 @@ namespace Sf_Wasm6.Pages
             if (args.SwimlaneRows.Count > 0)
             {
                 var sortOrder = new List<int> { 2, 0, 1, 3 };
-                args.SwimlaneRows = sortOrder.Select(i => args.SwimlaneRows[i]).ToList();
+                args.SwimlaneRows = sortOrder.Concat(Enumerable.Range(4, args.SwimlaneRows.Count)).Where(i => i < args.SwimlaneRows.Count).Select(i => args.SwimlaneRows[i]).ToList();
             }
         }
     }
