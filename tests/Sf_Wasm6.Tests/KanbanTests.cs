@@ -21,7 +21,7 @@ public class KanbanTests : PageTest
         Assert.Equal("Reims59 rue de l'Abbaye", franceUk.TextContent);
 
         cut.Find("th button").Click();
-        Assert.Empty(cut.FindAll("th[colspan]")[0].ParentElement.NextElementSibling.Children[0].Children);
+        cut.WaitForAssertion(() => Assert.Empty(cut.FindAll("th[colspan]")[0].ParentElement.NextElementSibling.Children[0].Children));
     }
 
     [Fact]
