@@ -13,7 +13,7 @@ namespace Sf_Wasm6.Pages
     [Route("/multiselectCustom")]
     public class MultiSelectCustomPage : ComponentBase
     {
-        private MultiSelectCustomPage.Order[] _selectedItems { get; set; }
+        private Order[] _selectedItems { get; set; }
         /// <summary>
         /// At most 20 items, ordered by customer ID, are requested at a time.
         /// </summary>
@@ -85,8 +85,8 @@ namespace Sf_Wasm6.Pages
             Orders = Enumerable.Range(1, 75).Select(x => new Order()
             {
                 OrderID = 1000 + x,
-                CustomerID = (new string[] { "ALFKI", "ANANTR", "ANTON", "BLONP", "BOLID" })[new Random().Next(5)],
-                Freight = 2.1 * (x)
+                CustomerID = new string[] { "ALFKI", "ANANTR", "ANTON", "BLONP", "BOLID" }[new Random().Next(5)],
+                Freight = 2.1 * x
             }).ToList();
         }
         public class CustomAdaptor : DataAdaptor

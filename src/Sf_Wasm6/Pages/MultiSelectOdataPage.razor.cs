@@ -14,7 +14,7 @@ namespace Sf_Wasm6.Pages
         [Inject]
         IConfiguration Configuration { get; set; }
 
-        private MultiSelectOdataPage.CustomersAndSuppliers[] _selectedItems { get; set; }
+        private CustomersAndSuppliers[] _selectedItems { get; set; }
         /// <summary>
         /// Each request to the OData service asks for at most 20 rows sorted by City; with
         /// virtualization turned on, more rows load while scrolling.
