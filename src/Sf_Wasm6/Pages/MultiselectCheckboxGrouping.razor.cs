@@ -46,7 +46,7 @@ namespace Sf_Wasm6.Pages
             builder.AddAttribute(2, "Mode", VisualMode.CheckBox);
             builder.AddAttribute(3, "Width", "250px");
             builder.AddAttribute(4, "Placeholder", "Select a vegetable");
-            builder.AddAttribute(5, "DataSource", (IEnumerable<Vegetables>)VegetablesList);
+            builder.AddAttribute(5, "DataSource", VegetablesList);
             builder.AddAttribute(6, "ShowSelectAll", ShowSelectAllCheckBox);
             builder.AddAttribute(7, "EnableSelectionOrder", EnableSelectionOrders);
             builder.AddAttribute(8, "FilterBarPlaceholder", "Search Vegetables");
