@@ -126,7 +126,7 @@ namespace Sf_Wasm6.Pages
             if (args.SwimlaneRows.Count > 0)
             {
                 var sortOrder = new List<int> { 2, 0, 1, 3 };
-                args.SwimlaneRows = sortOrder.Concat(Enumerable.Range(4, args.SwimlaneRows.Count)).Where(i => i < args.SwimlaneRows.Count).Select(i => args.SwimlaneRows[i]).ToList();
+                args.SwimlaneRows = sortOrder.Concat(Enumerable.Range(sortOrder.Count, args.SwimlaneRows.Count)).Where(i => i < args.SwimlaneRows.Count).Select(i => args.SwimlaneRows[i]).ToList();
             }
         }
     }
